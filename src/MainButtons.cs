@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class MainButtons : MonoBehaviour
+{
+		
+		void Start ()
+		{
+
+		} 
+
+		void Update ()
+		{
+	
+		}
+
+		public void Btn_Play ()
+		{
+		}
+}

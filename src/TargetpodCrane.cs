@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class TargetpodCrane : MonoBehaviour
+{
+/// <summary>
+/// Static parking index shared by all instances and never reset here; each BacttoCrane call moves
+/// on one slot past the end of CraneParking.
+/// </summary>
+public static int i=0;
+	public GameObject arrowTarget;
+	public GameObject arrowmain;
+	public GameObject[] CraneParking;
+	
+	
+	// Use this for initialization
+	void Start()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		transform.LookAt(arrowTarget.transform);
+		
+	}	
+	/// <summary>
+	/// Points the arrow back at arrowmain.
+	/// </summary>
+	public void BackTomain ()
+	{
+		arrowTarget=arrowmain;		
+	}	
+	public void BacttoCrane ()
+	{
+		arrowTarget=CraneParking[i];	
+				i++;
+
+	}	
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves toward Target at 10 units per second while facing it.
+/// </summary>
+public class movemwnt1 : MonoBehaviour {
+
+	// Use this for initialization
+
+	public Transform Target;
+	void Start () {
+	   	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	    	transform.position = Vector3.MoveTowards (transform.position, Target.position, 10f * Time.deltaTime);
+			transform.LookAt (Target);
+		
+	}
+}
