@@ -1,5 +1,4 @@
 using UnityEngine;
-using do_kh;
 /// <summary>
 /// Steering-wheel input for one vehicle: keyboard or mouse in the editor and desktop, touch
 /// elsewhere; the accumulated angle is fed to CarController.steer.
