@@ -153,10 +153,10 @@ public class GameDialogs : MonoBehaviour
 				Application.LoadLevel (Application.loadedLevel);
 				ShowAdd ();
 				loading.SetActive(true);
-				if (ads == false) {
-						ads = true;
-				} else if (ads == true) {
-					ads = false;
+				if (mainmenu.ads == false) {
+						mainmenu.ads = true;
+				} else if (mainmenu.ads == true) {
+					mainmenu.ads = false;
 				}
 		}
 

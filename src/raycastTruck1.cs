@@ -100,10 +100,10 @@ public class raycastTruck1 : MonoBehaviour {
 			{
 				hit.collider.gameObject.renderer.material.mainTexture= trexdifuse1;
 	            	hit.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
-					// This ray counts the patch but leaves perc and the progress text unchanged
-					// until another ray hits.
 					counter++;
 				Debug.Log("counter value" + counter);
+				perc= Mathf.RoundToInt(100 * counter/levelvalue);
+				tmprogress.text = perc.ToString() +" %";
 
 						
 			}

@@ -11,8 +11,8 @@ public class s : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Called every frame, so the clip restarts each frame.
-		transform.audio.Play ();
+		if (!transform.audio.isPlaying)
+			transform.audio.Play ();
 		
 	}
 }

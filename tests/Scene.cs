@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -7,8 +6,8 @@ using Xunit;
 /// <summary>Builds scene objects on the engine stand-in, as a scene would hold them, and gives input.</summary>
 static class Scene
 {
-	/// <summary>A fresh engine: no objects, no PlayerPrefs, time running, nothing asked or played.</summary>
-	public static void New (int level = 3, RuntimePlatform platform = RuntimePlatform.OSXEditor)
+	/// <summary>A fresh engine with a main camera at the origin looking along +z: no other objects, no PlayerPrefs, nothing asked or played.</summary>
+	public static GameObject New (int level = 3, RuntimePlatform platform = RuntimePlatform.OSXEditor)
 	{
 		Host.LoadScene (level);
 		PlayerPrefs.DeleteAll ();
@@ -23,6 +22,9 @@ static class Scene
 		MoPubAds.loaded.Clear ();
 		MoPubAds.shown.Clear ();
 		AndroidJavaObject.calls.Clear ();
+		GameObject camera = Obj ("Main Camera", "MainCamera");
+		camera.AddComponent<Camera> ();
+		return camera;
 	}
 
 	public static GameObject Obj (string name, string tag = "Untagged", Transform parent = null)
@@ -33,29 +35,84 @@ static class Scene
 		return o;
 	}
 
+	public static GameObject Hidden (string name, Transform parent = null)
+	{
+		GameObject o = Obj (name, "Untagged", parent);
+		o.SetActive (false);
+		return o;
+	}
+
 	/// <summary>An object with a unit BoxCollider at position.</summary>
-	public static GameObject Box (string name, Vector3 position, string tag = "Untagged")
+	public static GameObject Box (string name, float x, float y, float z = 10, string tag = "Untagged")
 	{
 		GameObject o = Obj (name, tag);
-		o.transform.position = position;
+		o.transform.position = new Vector3 (x, y, z);
 		o.AddComponent<BoxCollider> ();
 		return o;
 	}
 
-	/// <summary>The main camera at the origin, looking along +z.</summary>
-	public static GameObject MainCamera ()
-	{
-		GameObject o = Obj ("Main Camera", "MainCamera");
-		o.AddComponent<Camera> ();
-		return o;
-	}
+	public static Vector3 OnScreen (GameObject target) { return Camera.main.WorldToScreenPoint (target.transform.position); }
 
 	/// <summary>One frame with the mouse over target, seen through the main camera, and button 0 going down.</summary>
 	public static void Click (GameObject target)
 	{
-		Input.mousePosition = Camera.main.WorldToScreenPoint (target.transform.position);
+		Input.mousePosition = OnScreen (target);
 		Input.mouseDown = Input.mouseHeld = true;
 		Host.Frame ();
 		Input.mouseHeld = false;
+	}
+
+	public static void Key (KeyCode key)
+	{
+		Input.keysUp.Add (key);
+		Input.keysDown.Add (key);
+		Host.Frame ();
+	}
+
+	/// <summary>GameDialogs on the main camera with its dialogs hidden, its pads shown and the pause button that it finds.</summary>
+	public static GameDialogs Dialogs (GameObject camera)
+	{
+		GameDialogs d = camera.AddComponent<GameDialogs> ();
+		d.success = Hidden ("success");
+		d.failed = Hidden ("failed");
+		d.timesup = Hidden ("timesup");
+		d.gameover = Hidden ("gameover");
+		d.paused = Hidden ("paused");
+		d.allBG = Hidden ("allBG");
+		d.loading = Hidden ("loading");
+		d.gearpad = Obj ("gearpad");
+		d.breakpad = Obj ("breakpad");
+		d.racepad = Obj ("racepad");
+		d.tmcash = Obj ("cash").AddComponent<TextMesh> ();
+		Obj ("pause", "pause", Obj ("excavatorcontrollers").transform);
+		return d;
+	}
+
+	/// <summary>A vehicle as the scene holds one: body, four wheels, disks, a tyre, its pads and buttons, steering wheel and horn.</summary>
+	public static CarController Vehicle (string name, string tag = "Untagged")
+	{
+		GameObject v = Obj (name, tag);
+		v.AddComponent<Rigidbody> ().mass = 2000;
+		v.AddComponent<AudioSource> ();
+		CarController car = v.AddComponent<CarController> ();
+		car.enginePower = 100;
+		car.hcamera = Camera.main;
+		car.wheels = new Transform[4];
+		for (int i = 0; i < 4; i++)
+			car.wheels [i] = Obj ("wheel" + i, "Untagged", v.transform).AddComponent<WheelCollider> ().transform;
+		car.frdisks = new[] { Obj ("disk0").transform, Obj ("disk1").transform };
+		car.tyre = new[] { Obj ("tyre").transform };
+		car.GasPad = Box ("gas", 3, -1);
+		car.BreakPad = Box ("brake", 3, -1, 12);
+		car.GearPad = Box ("gear", 3, -3.5f);
+		car.GearPad.AddComponent<SpriteRenderer> ();
+		car.gearForward = new Sprite ();
+		car.gearReverse = new Sprite ();
+		car.cameraS = Box ("cameraButton", -3, 2);
+		car.inerCam = Hidden ("innerCamera");
+		car.hornButton = Box ("horn", -3, -2);
+		car.hornSound = new AudioClip ();
+		v.AddComponent<Rotation> ();
+		return car;
 	}
 }

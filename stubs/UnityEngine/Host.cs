@@ -38,9 +38,9 @@ namespace UnityEngine
 		static void Call (string message, bool once = false)
 		{
 			foreach (MonoBehaviour b in Behaviours ())
-				if (b.enabled && b.gameObject.activeInHierarchy && !(once && b.started)) {
+				if (b.enabled && b.gameObject.activeInHierarchy && !(once && (b.started || !b.awoken))) {
 					b.started |= once;
-					b.SendMessage (message);
+					Method (b.GetType (), message)?.Invoke (b, BindingFlags.DoNotWrapExceptions, null, null, null);
 				}
 		}
 
