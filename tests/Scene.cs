@@ -88,9 +88,10 @@ static class Scene
 		return d;
 	}
 
-	/// <summary>A vehicle as the scene holds one: body, four wheels, disks, a tyre, its pads and buttons, steering wheel and horn.</summary>
+	/// <summary>A vehicle as the scene holds one: body, four wheels, disks, a tyre, its pads and buttons, steering wheel and horn; its level's clock is running.</summary>
 	public static CarController Vehicle (string name, string tag = "Untagged")
 	{
+		TimeController.isTimeOver = TimeController.isGamePaused = false;
 		GameObject v = Obj (name, tag);
 		v.AddComponent<Rigidbody> ().mass = 2000;
 		v.AddComponent<AudioSource> ();
