@@ -1,0 +1,348 @@
+using UnityEngine;
+using Xunit;
+
+public class ParkingTests
+{
+	static GameObject Ref (float x, float z)
+	{
+		GameObject r = Scene.Obj ("ref");
+		r.transform.position = new Vector3 (x, 9, z);
+		r.transform.rotation = Quaternion.Euler (0, 90, 0);
+		return r;
+	}
+
+	static void AssertParkedAt (GameObject v, GameObject bay)
+	{
+		Assert.Equal (new Vector3 (bay.transform.position.x, 0, bay.transform.position.z), v.transform.position);
+		Assert.True (v.rigidbody.isKinematic);
+	}
+
+	static GameObject Vehicle ()
+	{
+		GameObject v = Scene.Obj ("vehicle");
+		v.AddComponent<Rigidbody> ();
+		v.AddComponent<AudioSource> ();
+		v.AddComponent<Rotation> ().enabled = false;
+		return v;
+	}
+
+	static GameObject Enter (GameObject v, string bay)
+	{
+		v.transform.position = Vector3.zero;
+		GameObject trigger = Scene.Box (bay, 0, 0);
+		v.SendMessage ("OnTriggerEnter", trigger.collider);
+		return trigger;
+	}
+
+	static SmoothFollow Follow (GameObject camera)
+	{
+		SmoothFollow follow = camera.AddComponent<SmoothFollow> ();
+		follow.tar = Scene.Obj ("next").transform;
+		follow.tar2 = Scene.Obj ("next2").transform;
+		return follow;
+	}
+
+	[Fact]
+	public void RayOverParkingSnapsOnce ()
+	{
+		Scene.New ();
+		GameObject v = Vehicle ();
+		Detection d = v.AddComponent<Detection> ();
+		d.parking = Scene.Hidden ("parking");
+		d.parkingRef = Ref (5, 7);
+		Scene.Box ("Parking", 0, -3, 0);
+		Host.Frame ();
+		AssertParkedAt (v, d.parkingRef);
+		Assert.Equal (d.parkingRef.transform.rotation, v.transform.rotation);
+		Assert.True (d.parking.activeSelf);
+		v.transform.position = Vector3.zero;
+		Host.Frame ();
+		Assert.Equal (Vector3.zero, v.transform.position);
+	}
+
+	static Detection2 Bays (GameObject camera)
+	{
+		Scene.Dialogs (camera);
+		GameObject v = Vehicle ();
+		Detection2 d = v.AddComponent<Detection2> ();
+		d.parkingRef = Ref (1, 2);
+		d.parkingRef2 = Ref (3, 4);
+		d.parkingRef4 = Ref (5, 6);
+		d.arrow1 = Scene.Obj ("arrow1");
+		d.arrow3 = Scene.Obj ("arrow3");
+		d.arrow4 = Scene.Hidden ("arrow4");
+		d.parking44 = Scene.Hidden ("parking44");
+		d.gamecontrol = Scene.Obj ("gamecontrol");
+		d.hukIcon = Scene.Hidden ("hook");
+		d.tmCash = Scene.Obj ("cash").AddComponent<TextMesh> ();
+		d.jalnotraLife = new[] { Scene.Obj ("life1"), Scene.Obj ("life2") };
+		d.lifeCount = 2;
+		d.completeSound = new AudioClip ();
+		d.failSound = new AudioClip ();
+		Host.Frame ();
+		return d;
+	}
+
+	[Fact]
+	public void EachBayParksOnceAndCompletionPaysOnce ()
+	{
+		GameObject camera = Scene.New ();
+		SmoothFollow follow = Follow (camera);
+		Detection2 d = Bays (camera);
+		GameObject v = d.gameObject;
+		GameObject bay = Enter (v, "Parking");
+		AssertParkedAt (v, d.parkingRef);
+		Assert.False (bay.activeSelf || d.arrow1.activeSelf || d.gamecontrol.activeSelf);
+		Assert.True (d.hukIcon.activeSelf);
+		Assert.Same (follow.tar, follow.target);
+		v.transform.position = Vector3.zero;
+		v.SendMessage ("OnTriggerEnter", bay.collider);
+		Assert.Equal (Vector3.zero, v.transform.position);
+
+		Enter (v, "Parking3");
+		AssertParkedAt (v, d.parkingRef);
+		Assert.Equal (2, TimeController.counter);
+		Assert.True (d.arrow4.activeSelf && d.parking44.activeSelf && !d.arrow3.activeSelf);
+		Enter (v, "Parking4");
+		AssertParkedAt (v, d.parkingRef4);
+		Enter (v, "Parking2");
+		AssertParkedAt (v, d.parkingRef2);
+		Assert.False (camera.GetComponent<GameDialogs> ().success.activeSelf);
+		Host.Run (1.1f);
+		Assert.True (camera.GetComponent<GameDialogs> ().success.activeSelf);
+		Assert.Equal (0, Time.timeScale);
+		Assert.Equal (new[] { d.completeSound }, v.audio.oneShots);
+		Assert.Equal ("100", d.tmCash.text);
+		Time.timeScale = 1;
+		Enter (v, "Parking5");
+		AssertParkedAt (v, d.parkingRef4);
+		Host.Run (1.1f);
+		Assert.Equal (100, PlayerPrefs.GetInt ("Cash"));
+	}
+
+	[Fact]
+	public void EachCrashCostsALifeAndTheLastFailsTheLevel ()
+	{
+		GameObject camera = Scene.New ();
+		Detection2 d = Bays (camera);
+		Collision cone = new Collision (Scene.Box ("cone", 0, 0).collider);
+		d.SendMessage ("OnCollisionEnter", new Collision (Scene.Box ("road", 0, 0, 0, "ground").collider));
+		d.SendMessage ("OnCollisionEnter", cone);
+		d.SendMessage ("OnCollisionEnter", cone);
+		Assert.False (d.jalnotraLife [1].activeSelf);
+		Assert.True (d.jalnotraLife [0].activeSelf);
+		Assert.Equal (1, d.audio.plays);
+		d.SendMessage ("OnCollisionExit", cone);
+		d.SendMessage ("OnCollisionEnter", cone);
+		Assert.False (d.jalnotraLife [0].activeSelf);
+		Assert.True (camera.GetComponent<GameDialogs> ().failed.activeSelf);
+		Assert.Equal (0, Time.timeScale);
+		Assert.Equal (new[] { d.failSound }, d.audio.oneShots);
+	}
+
+	[Fact]
+	public void LoaderParksAndBringsInTheCrane ()
+	{
+		SmoothFollow follow = Follow (Scene.New ());
+		GameObject v = Vehicle ();
+		LoaderParking p = v.AddComponent<LoaderParking> ();
+		v.GetComponent<Rotation> ().enabled = true;
+		p.parkingRef = Ref (1, 2);
+		p.loaderarrow = Scene.Obj ("arrow");
+		p.gamecontrol = Scene.Obj ("gamecontrol");
+		p.Craneplayer = Scene.Hidden ("crane");
+		GameObject bay = Enter (v, "loaderParking");
+		AssertParkedAt (v, p.parkingRef);
+		Assert.False (bay.activeSelf || p.loaderarrow.activeSelf || p.gamecontrol.activeSelf || v.GetComponent<Rotation> ().enabled);
+		Assert.True (p.Craneplayer.activeSelf);
+		Assert.Same (follow.tar, follow.target);
+	}
+
+	[Fact]
+	public void DumperParksAndTheBulldozerTakesOver ()
+	{
+		SmoothFollow follow = Follow (Scene.New ());
+		GameObject v = Vehicle ();
+		DumperDetection p = v.AddComponent<DumperDetection> ();
+		p.parkingRef = Ref (1, 2);
+		p.loaderarrow = Scene.Obj ("arrow");
+		p.progressdumper = Scene.Obj ("progressdumper");
+		p.progressbulldozer = Scene.Obj ("progressbulldozer");
+		p.Asphalt = Scene.Obj ("asphalt");
+		p.Black = Scene.Hidden ("black");
+		p.Bulldozer = Scene.Obj ("bulldozer");
+		p.Bulldozer.AddComponent<Rotation> ().enabled = p.Bulldozer.AddComponent<CarController> ().enabled = false;
+		Host.Frame ();
+		Assert.False (p.progressbulldozer.activeSelf);
+		Enter (v, "DumperParking");
+		AssertParkedAt (v, p.parkingRef);
+		Assert.False (p.Asphalt.activeSelf || p.progressdumper.activeSelf || p.loaderarrow.activeSelf);
+		Assert.True (p.Black.activeSelf && p.progressbulldozer.activeSelf);
+		Assert.True (p.Bulldozer.GetComponent<Rotation> ().enabled && p.Bulldozer.GetComponent<CarController> ().enabled);
+		Assert.Same (follow.tar, follow.target);
+	}
+
+	[Fact]
+	public void CraneBaysAlternateWithTheMainBay ()
+	{
+		SmoothFollow follow = Follow (Scene.New ());
+		GameObject v = Vehicle ();
+		CraneParking p = v.AddComponent<CraneParking> ();
+		p.parkingRef = new[] { Ref (1, 2), Ref (3, 4) };
+		p.mainref = Ref (5, 6);
+		p.loaderarrow = Scene.Obj ("arrow");
+		p.gamecontrol = Scene.Obj ("gamecontrol");
+		p.main = Scene.Hidden ("main");
+		p.Craneplayer = Scene.Hidden ("crane");
+		p.Mainpositionplayer = Scene.Hidden ("mainplayer");
+		Host.Frame ();
+		Enter (v, "CraneParking1");
+		AssertParkedAt (v, p.parkingRef [0]);
+		Assert.True (p.Craneplayer.activeSelf && p.main.activeSelf);
+		Enter (v, "CraneParking1");
+		Assert.Equal (Vector3.zero, v.transform.position);
+		Enter (v, "CranemainParking");
+		AssertParkedAt (v, p.mainref);
+		Assert.True (p.Mainpositionplayer.activeSelf);
+		Assert.Same (follow.tar, follow.target);
+		Enter (v, "CranemainParking");
+		Assert.Equal (Vector3.zero, v.transform.position);
+		Enter (v, "CraneParking1");
+		AssertParkedAt (v, p.parkingRef [1]);
+	}
+
+	static CraneButton Crane (int level)
+	{
+		GameObject camera = Scene.New (level);
+		Scene.Dialogs (camera);
+		Follow (camera);
+		CraneButton c = Scene.Vehicle ("crane").gameObject.AddComponent<CraneButton> ();
+		c.cam = camera.camera;
+		c.craneanimator = Scene.Box ("pick", 0, 2);
+		c.craneunanimator = Scene.Box ("drop", 0, -2);
+		c.Crane = Scene.Obj ("craneArm");
+		c.Crane.AddComponent<Animation> ();
+		c.HookWall = Scene.Hidden ("hookwall");
+		c.Gameplay = Scene.Obj ("gameplay");
+		c.Wallhide = new GameObject[4];
+		c.WallShow = new GameObject[4];
+		c.craneparking = new GameObject[4];
+		TargetpodCrane arrow = Scene.Obj ("arrow").AddComponent<TargetpodCrane> ();
+		arrow.arrowmain = arrow.arrowTarget = Scene.Obj ("mainbay");
+		arrow.CraneParking = new GameObject[4];
+		for (int i = 0; i < 4; i++) {
+			c.Wallhide [i] = Scene.Obj ("wall" + i);
+			c.WallShow [i] = Scene.Hidden ("wallshown" + i);
+			c.craneparking [i] = Scene.Hidden ("cranebay" + i);
+			arrow.CraneParking [i] = Scene.Obj ("cranebayarrow" + i);
+		}
+		c.CraneArrow = arrow.gameObject;
+		Host.Frame ();
+		return c;
+	}
+
+	static TargetpodCrane Pick (CraneButton c)
+	{
+		c.craneanimator.SetActive (true);
+		Scene.Click (c.craneanimator);
+		Assert.False (c.craneanimator.activeSelf);
+		Host.Run (5.1f);
+		return c.CraneArrow.GetComponent<TargetpodCrane> ();
+	}
+
+	static void Drop (CraneButton c)
+	{
+		c.craneunanimator.SetActive (true);
+		Scene.Click (c.craneunanimator);
+		Host.Run (3.1f);
+	}
+
+	[Fact]
+	public void PicksAndDropsMoveTheWallsAndTheFourthDropWins ()
+	{
+		CraneButton c = Crane (5);
+		GameDialogs dialogs = GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ();
+		c.rigidbody.isKinematic = true;
+		for (int i = 0; i < 4; i++) {
+			TargetpodCrane arrow = Pick (c);
+			Assert.False (c.Wallhide [i].activeSelf);
+			Assert.True (c.HookWall.activeSelf && c.craneparking [i].activeSelf);
+			Assert.False (c.rigidbody.isKinematic);
+			Assert.Same (arrow.CraneParking [i], arrow.arrowTarget);
+			Assert.False (dialogs.success.activeSelf);
+			Drop (c);
+			Assert.False (c.HookWall.activeSelf);
+			Assert.True (c.WallShow [i].activeSelf);
+			Assert.Same (arrow.arrowmain, arrow.arrowTarget);
+		}
+		Assert.Equal (new[] { "", "Drop", "", "Drop", "", "Drop", "", "Drop" }, c.Crane.animation.played);
+		Assert.True (dialogs.success.activeSelf);
+
+		TargetpodCrane again = Pick (Crane (5));
+		Assert.Same (again.CraneParking [0], again.arrowTarget);
+	}
+
+	[Fact]
+	public void EveryDropWinsOnLevelFour ()
+	{
+		CraneButton c = Crane (4);
+		Pick (c);
+		Drop (c);
+		Assert.True (GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().success.activeSelf);
+	}
+
+	static excavatormovement Excavator (int level)
+	{
+		GameObject camera = Scene.New (level);
+		SmoothFollow follow = Follow (camera);
+		VehicleController vc = camera.AddComponent<VehicleController> ();
+		camera.AddComponent<AudioListener> ();
+		vc.exc = new[] { Scene.Vehicle ("excavator").gameObject };
+		vc.dumper = Scene.Vehicle ("dumper").gameObject;
+		vc.dumper.rigidbody.isKinematic = true;
+		vc.dumper.GetComponent<Rotation> ().enabled = vc.dumper.GetComponent<CarController> ().enabled = false;
+		excavatormovement e = vc.exc [0].AddComponent<excavatormovement> ();
+		vc.exc [0].AddComponent<Animation> () ["Take 001"].length = 2;
+		e.hcamera = camera.camera;
+		e.joystick = Scene.Box ("joystick", 0, 2);
+		e.joystick.AddComponent<SpriteRenderer> ();
+		e.joyForward = new Sprite ();
+		e.joyReverse = new Sprite ();
+		e.excavatorinsand = Scene.Hidden ("insand");
+		e.sandindumper = Scene.Hidden ("indumper");
+		e.excavatorbody = Scene.Obj ("body");
+		e.dumperArrow = Scene.Hidden ("dumperArrow");
+		e.fillAgainTextMesh = Scene.Hidden ("fillagain");
+		e.sandpar = Scene.Obj ("sand");
+		Host.Frame ();
+		Assert.False (e.sandpar.activeSelf);
+		Scene.Click (e.joystick);
+		Assert.Same (e.joyReverse, e.joystick.GetComponent<SpriteRenderer> ().sprite);
+		Assert.Equal (new[] { "Take 001" }, e.animation.played);
+		Host.Run (2.1f);
+		Assert.Same (e.joyForward, e.joystick.GetComponent<SpriteRenderer> ().sprite);
+		return e;
+	}
+
+	[Fact]
+	public void DiggingTheScenesPicksHandsOverToTheDumper ()
+	{
+		excavatormovement e = Excavator (3);
+		SmoothFollow follow = GameObject.FindWithTag ("MainCamera").GetComponent<SmoothFollow> ();
+		GameObject dumper = GameObject.FindWithTag ("MainCamera").GetComponent<VehicleController> ().dumper;
+		Assert.True (e.dumperArrow.activeSelf && e.excavatorinsand.activeSelf);
+		Assert.NotEqual (Quaternion.identity, e.excavatorbody.transform.rotation);
+		Assert.False (e.joystick.activeSelf || e.fillAgainTextMesh.activeSelf);
+		Assert.Same (follow.tar2, follow.target);
+		Assert.False (dumper.rigidbody.isKinematic);
+		Assert.True (dumper.GetComponent<CarController> ().enabled && dumper.GetComponent<Rotation> ().enabled);
+	}
+
+	[Fact]
+	public void TooFewPicksAsksToFillAgain ()
+	{
+		excavatormovement e = Excavator (2);
+		Assert.True (e.fillAgainTextMesh.activeSelf && e.joystick.activeSelf);
+		Assert.False (e.dumperArrow.activeSelf);
+	}
+}
