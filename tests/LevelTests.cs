@@ -6,24 +6,13 @@ public class LevelTests
 	static TimeController Timer (GameObject camera)
 	{
 		Scene.Dialogs (camera);
-		TimeController t = camera.AddComponent<TimeController> ();
-		t.cam = camera.camera;
-		t.timeTM = Scene.Obj ("time").AddComponent<TextMesh> ();
+		TimeController t = Scene.Add<TimeController> (camera);
 		t.missionStart = Scene.Box ("missionStart", 0, 0);
-		t.MisionD = Scene.Obj ("missionDialog");
-		t.controls = Scene.Hidden ("controls");
-		t.myplayer = Scene.Hidden ("player");
 		t.buttonPaused = Scene.Box ("pauseButton", 3, 3);
 		t.diggerIcon = Scene.Box ("digger", -3, 3);
-		t.excavatorbody = Scene.Obj ("excavatorbody");
-		t.excavatorRotation = Scene.Obj ("excavatorRotation");
-		t.Mud = Scene.Obj ("mud");
-		t.truckmud = Scene.Obj ("truckmud");
 		foreach (GameObject o in new[] { t.excavatorbody, t.excavatorRotation, t.Mud, t.truckmud })
 			o.AddComponent<Animation> ();
-		t.mudPatricals = Scene.Hidden ("particles");
-		t.parking2 = Scene.Hidden ("parking2");
-		t.arrow = Scene.Hidden ("arrow");
+		Scene.Hide (t.controls, t.myplayer, t.mudPatricals, t.parking2, t.arrow);
 		return t;
 	}
 
@@ -31,8 +20,7 @@ public class LevelTests
 	public void MissionStartRunsTheClockAndTwoDigsHandOverToTheDumper ()
 	{
 		GameObject camera = Scene.New (3);
-		SmoothFollow follow = camera.AddComponent<SmoothFollow> ();
-		follow.tar2 = Scene.Obj ("dumperView").transform;
+		SmoothFollow follow = Scene.Add<SmoothFollow> (camera);
 		TimeController t = Timer (camera);
 		GameObject dumper = Scene.Vehicle ("dumper", "dumper").gameObject;
 		dumper.rigidbody.isKinematic = true;

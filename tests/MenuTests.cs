@@ -74,18 +74,10 @@ public class MenuTests
 	{
 		GameObject camera = Scene.New (1);
 		PlayerPrefs.SetInt ("Cash", 4000);
-		excavatorselectionscript s = camera.AddComponent<excavatorselectionscript> ();
-		s.price = Scene.Obj ("price").AddComponent<TextMesh> ();
-		s.cash = Scene.Obj ("cash").AddComponent<TextMesh> ();
-		s.red = Scene.Obj ("red");
-		s.yellow = Scene.Obj ("yellow");
-		s.yelowbusbar = Scene.Obj ("yellowbar");
-		s.whitebusbar = Scene.Obj ("whitebar");
+		excavatorselectionscript s = Scene.Add<excavatorselectionscript> (camera);
 		s.buy = Scene.Box ("buy", 0, -2);
-		s.cashdialog = Scene.Hidden ("cashdialog");
+		s.cashdialog.SetActive (false);
 		GameObject left = Scene.Box ("left", -3, 0), right = Scene.Box ("right", 3, 0), select = Scene.Box ("select", 0, 2), ok = Scene.Box ("okbutton", 0, -4);
-		s.mat1 = new Material ();
-		s.mat2 = new Material ();
 		s.materials = new Material[45];
 		Host.Frame ();
 		Assert.Equal ("4000$", s.cash.text);
@@ -142,20 +134,18 @@ public class MenuTests
 	static LevelSelection Levels (GameObject camera)
 	{
 		camera.AddComponent<AudioSource> ();
-		LevelSelection s = camera.AddComponent<LevelSelection> ();
+		LevelSelection s = Scene.Add<LevelSelection> (camera);
 		s.levels = new GameObject[5];
 		for (int i = 0; i < 5; i++) {
 			s.levels [i] = Scene.Box ("level" + (i + 1), i * 1.5f - 3, 0);
 			s.levels [i].GetComponent<BoxCollider> ().enabled = false;
 			s.levels [i].AddComponent<SpriteRenderer> ();
 		}
-		s.loading = Scene.Hidden ("loading");
+		Scene.Hide (s.loading, s.lev);
 		s.backBtn = Scene.Box ("back", -3, 3);
 		s.left = Scene.Box ("left", -3, -3);
 		s.rite = Scene.Box ("right", 3, -3);
-		s.secpart1 = Scene.Obj ("page1");
 		s.secpart1.AddComponent<Animation> ();
-		s.lev = Scene.Hidden ("page2");
 		return s;
 	}
 

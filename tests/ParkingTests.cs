@@ -34,21 +34,13 @@ public class ParkingTests
 		return trigger;
 	}
 
-	static SmoothFollow Follow (GameObject camera)
-	{
-		SmoothFollow follow = camera.AddComponent<SmoothFollow> ();
-		follow.tar = Scene.Obj ("next").transform;
-		follow.tar2 = Scene.Obj ("next2").transform;
-		return follow;
-	}
-
 	[Fact]
 	public void RayOverParkingSnapsOnce ()
 	{
 		Scene.New ();
 		GameObject v = Vehicle ();
-		Detection d = v.AddComponent<Detection> ();
-		d.parking = Scene.Hidden ("parking");
+		Detection d = Scene.Add<Detection> (v);
+		d.parking.SetActive (false);
 		d.parkingRef = Ref (5, 7);
 		Scene.Box ("Parking", 0, -3, 0);
 		Host.Frame ();
@@ -64,21 +56,13 @@ public class ParkingTests
 	{
 		Scene.Dialogs (camera);
 		GameObject v = Vehicle ();
-		Detection2 d = v.AddComponent<Detection2> ();
+		Detection2 d = Scene.Add<Detection2> (v);
 		d.parkingRef = Ref (1, 2);
 		d.parkingRef2 = Ref (3, 4);
 		d.parkingRef4 = Ref (5, 6);
-		d.arrow1 = Scene.Obj ("arrow1");
-		d.arrow3 = Scene.Obj ("arrow3");
-		d.arrow4 = Scene.Hidden ("arrow4");
-		d.parking44 = Scene.Hidden ("parking44");
-		d.gamecontrol = Scene.Obj ("gamecontrol");
-		d.hukIcon = Scene.Hidden ("hook");
-		d.tmCash = Scene.Obj ("cash").AddComponent<TextMesh> ();
+		Scene.Hide (d.arrow4, d.parking44, d.hukIcon);
 		d.jalnotraLife = new[] { Scene.Obj ("life1"), Scene.Obj ("life2") };
 		d.lifeCount = 2;
-		d.completeSound = new AudioClip ();
-		d.failSound = new AudioClip ();
 		Host.Frame ();
 		return d;
 	}
@@ -87,7 +71,7 @@ public class ParkingTests
 	public void EachBayParksOnceAndCompletionPaysOnce ()
 	{
 		GameObject camera = Scene.New ();
-		SmoothFollow follow = Follow (camera);
+		SmoothFollow follow = Scene.Add<SmoothFollow> (camera);
 		Detection2 d = Bays (camera);
 		GameObject v = d.gameObject;
 		GameObject bay = Enter (v, "Parking");
@@ -143,14 +127,12 @@ public class ParkingTests
 	[Fact]
 	public void LoaderParksAndBringsInTheCrane ()
 	{
-		SmoothFollow follow = Follow (Scene.New ());
+		SmoothFollow follow = Scene.Add<SmoothFollow> (Scene.New ());
 		GameObject v = Vehicle ();
-		LoaderParking p = v.AddComponent<LoaderParking> ();
+		LoaderParking p = Scene.Add<LoaderParking> (v);
 		v.GetComponent<Rotation> ().enabled = true;
 		p.parkingRef = Ref (1, 2);
-		p.loaderarrow = Scene.Obj ("arrow");
-		p.gamecontrol = Scene.Obj ("gamecontrol");
-		p.Craneplayer = Scene.Hidden ("crane");
+		p.Craneplayer.SetActive (false);
 		GameObject bay = Enter (v, "loaderParking");
 		AssertParkedAt (v, p.parkingRef);
 		Assert.False (bay.activeSelf || p.loaderarrow.activeSelf || p.gamecontrol.activeSelf || v.GetComponent<Rotation> ().enabled);
@@ -161,16 +143,11 @@ public class ParkingTests
 	[Fact]
 	public void DumperParksAndTheBulldozerTakesOver ()
 	{
-		SmoothFollow follow = Follow (Scene.New ());
+		SmoothFollow follow = Scene.Add<SmoothFollow> (Scene.New ());
 		GameObject v = Vehicle ();
-		DumperDetection p = v.AddComponent<DumperDetection> ();
+		DumperDetection p = Scene.Add<DumperDetection> (v);
 		p.parkingRef = Ref (1, 2);
-		p.loaderarrow = Scene.Obj ("arrow");
-		p.progressdumper = Scene.Obj ("progressdumper");
-		p.progressbulldozer = Scene.Obj ("progressbulldozer");
-		p.Asphalt = Scene.Obj ("asphalt");
-		p.Black = Scene.Hidden ("black");
-		p.Bulldozer = Scene.Obj ("bulldozer");
+		p.Black.SetActive (false);
 		p.Bulldozer.AddComponent<Rotation> ().enabled = p.Bulldozer.AddComponent<CarController> ().enabled = false;
 		Host.Frame ();
 		Assert.False (p.progressbulldozer.activeSelf);
@@ -185,16 +162,12 @@ public class ParkingTests
 	[Fact]
 	public void CraneBaysAlternateWithTheMainBay ()
 	{
-		SmoothFollow follow = Follow (Scene.New ());
+		SmoothFollow follow = Scene.Add<SmoothFollow> (Scene.New ());
 		GameObject v = Vehicle ();
-		CraneParking p = v.AddComponent<CraneParking> ();
+		CraneParking p = Scene.Add<CraneParking> (v);
 		p.parkingRef = new[] { Ref (1, 2), Ref (3, 4) };
 		p.mainref = Ref (5, 6);
-		p.loaderarrow = Scene.Obj ("arrow");
-		p.gamecontrol = Scene.Obj ("gamecontrol");
-		p.main = Scene.Hidden ("main");
-		p.Craneplayer = Scene.Hidden ("crane");
-		p.Mainpositionplayer = Scene.Hidden ("mainplayer");
+		Scene.Hide (p.main, p.Craneplayer, p.Mainpositionplayer);
 		Host.Frame ();
 		Enter (v, "CraneParking1");
 		AssertParkedAt (v, p.parkingRef [0]);
@@ -215,15 +188,12 @@ public class ParkingTests
 	{
 		GameObject camera = Scene.New (level);
 		Scene.Dialogs (camera);
-		Follow (camera);
-		CraneButton c = Scene.Vehicle ("crane").gameObject.AddComponent<CraneButton> ();
-		c.cam = camera.camera;
+		Scene.Add<SmoothFollow> (camera);
+		CraneButton c = Scene.Add<CraneButton> (Scene.Vehicle ("crane").gameObject);
 		c.craneanimator = Scene.Box ("pick", 0, 2);
 		c.craneunanimator = Scene.Box ("drop", 0, -2);
-		c.Crane = Scene.Obj ("craneArm");
 		c.Crane.AddComponent<Animation> ();
-		c.HookWall = Scene.Hidden ("hookwall");
-		c.Gameplay = Scene.Obj ("gameplay");
+		c.HookWall.SetActive (false);
 		c.Wallhide = new GameObject[4];
 		c.WallShow = new GameObject[4];
 		c.craneparking = new GameObject[4];
@@ -294,26 +264,18 @@ public class ParkingTests
 	static excavatormovement Excavator (int level)
 	{
 		GameObject camera = Scene.New (level);
-		SmoothFollow follow = Follow (camera);
+		Scene.Add<SmoothFollow> (camera);
 		VehicleController vc = camera.AddComponent<VehicleController> ();
 		camera.AddComponent<AudioListener> ();
 		vc.exc = new[] { Scene.Vehicle ("excavator").gameObject };
 		vc.dumper = Scene.Vehicle ("dumper").gameObject;
 		vc.dumper.rigidbody.isKinematic = true;
 		vc.dumper.GetComponent<Rotation> ().enabled = vc.dumper.GetComponent<CarController> ().enabled = false;
-		excavatormovement e = vc.exc [0].AddComponent<excavatormovement> ();
+		excavatormovement e = Scene.Add<excavatormovement> (vc.exc [0]);
 		vc.exc [0].AddComponent<Animation> () ["Take 001"].length = 2;
-		e.hcamera = camera.camera;
 		e.joystick = Scene.Box ("joystick", 0, 2);
 		e.joystick.AddComponent<SpriteRenderer> ();
-		e.joyForward = new Sprite ();
-		e.joyReverse = new Sprite ();
-		e.excavatorinsand = Scene.Hidden ("insand");
-		e.sandindumper = Scene.Hidden ("indumper");
-		e.excavatorbody = Scene.Obj ("body");
-		e.dumperArrow = Scene.Hidden ("dumperArrow");
-		e.fillAgainTextMesh = Scene.Hidden ("fillagain");
-		e.sandpar = Scene.Obj ("sand");
+		Scene.Hide (e.excavatorinsand, e.sandindumper, e.dumperArrow, e.fillAgainTextMesh);
 		Host.Frame ();
 		Assert.False (e.sandpar.activeSelf);
 		Scene.Click (e.joystick);

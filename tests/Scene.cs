@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -6,12 +8,14 @@ using Xunit;
 /// <summary>Builds scene objects on the engine stand-in, as a scene would hold them, and gives input.</summary>
 static class Scene
 {
-	/// <summary>A fresh engine with a main camera at the origin looking along +z: no other objects, no PlayerPrefs, nothing asked or played.</summary>
+	/// <summary>A fresh engine with an 800x480 screen and a main camera at the origin looking along +z: no other objects, no PlayerPrefs, nothing asked or played.</summary>
 	public static GameObject New (int level = 3, RuntimePlatform platform = RuntimePlatform.OSXEditor)
 	{
 		Host.LoadScene (level);
 		PlayerPrefs.DeleteAll ();
 		Time.timeScale = 1;
+		Screen.width = 800;
+		Screen.height = 480;
 		Application.platform = platform;
 		Application.openedURL = null;
 		Application.quitCalled = false;
@@ -40,6 +44,33 @@ static class Scene
 		GameObject o = Obj (name, "Untagged", parent);
 		o.SetActive (false);
 		return o;
+	}
+
+	public static T Add<T> (GameObject o) where T : Component, new () { return Fill (o.AddComponent<T> ()); }
+
+	/// <summary>As the scene would, gives each unset public GameObject, Transform, TextMesh, Camera and asset field of c a new one named after the field.</summary>
+	public static T Fill<T> (T c) where T : Component
+	{
+		foreach (FieldInfo f in typeof (T).GetFields (BindingFlags.Public | BindingFlags.Instance))
+			if (f.GetValue (c) == null) {
+				if (f.FieldType == typeof (GameObject))
+					f.SetValue (c, Obj (f.Name));
+				else if (f.FieldType == typeof (Transform))
+					f.SetValue (c, Obj (f.Name).transform);
+				else if (f.FieldType == typeof (TextMesh))
+					f.SetValue (c, Obj (f.Name).AddComponent<TextMesh> ());
+				else if (f.FieldType == typeof (Camera))
+					f.SetValue (c, Camera.main);
+				else if (typeof (UnityEngine.Object).IsAssignableFrom (f.FieldType) && !typeof (Component).IsAssignableFrom (f.FieldType))
+					f.SetValue (c, Activator.CreateInstance (f.FieldType));
+			}
+		return c;
+	}
+
+	public static void Hide (params GameObject[] objects)
+	{
+		foreach (GameObject o in objects)
+			o.SetActive (false);
 	}
 
 	/// <summary>An object with a unit BoxCollider at position.</summary>
@@ -72,18 +103,8 @@ static class Scene
 	/// <summary>GameDialogs on the main camera with its dialogs hidden, its pads shown and the pause button that it finds.</summary>
 	public static GameDialogs Dialogs (GameObject camera)
 	{
-		GameDialogs d = camera.AddComponent<GameDialogs> ();
-		d.success = Hidden ("success");
-		d.failed = Hidden ("failed");
-		d.timesup = Hidden ("timesup");
-		d.gameover = Hidden ("gameover");
-		d.paused = Hidden ("paused");
-		d.allBG = Hidden ("allBG");
-		d.loading = Hidden ("loading");
-		d.gearpad = Obj ("gearpad");
-		d.breakpad = Obj ("breakpad");
-		d.racepad = Obj ("racepad");
-		d.tmcash = Obj ("cash").AddComponent<TextMesh> ();
+		GameDialogs d = Add<GameDialogs> (camera);
+		Hide (d.success, d.failed, d.timesup, d.gameover, d.paused, d.allBG, d.loading);
 		Obj ("pause", "pause", Obj ("excavatorcontrollers").transform);
 		return d;
 	}
@@ -97,7 +118,6 @@ static class Scene
 		v.AddComponent<AudioSource> ();
 		CarController car = v.AddComponent<CarController> ();
 		car.enginePower = 100;
-		car.hcamera = Camera.main;
 		car.wheels = new Transform[4];
 		for (int i = 0; i < 4; i++)
 			car.wheels [i] = Obj ("wheel" + i, "Untagged", v.transform).AddComponent<WheelCollider> ().transform;
@@ -107,12 +127,9 @@ static class Scene
 		car.BreakPad = Box ("brake", 3, -1, 12);
 		car.GearPad = Box ("gear", 3, -3.5f);
 		car.GearPad.AddComponent<SpriteRenderer> ();
-		car.gearForward = new Sprite ();
-		car.gearReverse = new Sprite ();
 		car.cameraS = Box ("cameraButton", -3, 2);
-		car.inerCam = Hidden ("innerCamera");
 		car.hornButton = Box ("horn", -3, -2);
-		car.hornSound = new AudioClip ();
+		Fill (car).inerCam.SetActive (false);
 		v.AddComponent<Rotation> ();
 		return car;
 	}
