@@ -42,7 +42,7 @@ namespace UnityEngine
 	{
 	}
 
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public enum AudioRolloffMode { Logarithmic, Linear }
 
 	public class AudioSource : Behaviour
 	{

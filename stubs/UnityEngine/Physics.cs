@@ -22,7 +22,7 @@ namespace UnityEngine
 	{
 	}
 
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+	public enum RigidbodyInterpolation { None, Interpolate }
 
 	public class Rigidbody : Component
 	{
