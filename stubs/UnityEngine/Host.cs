@@ -24,6 +24,13 @@ namespace UnityEngine
 			return m;
 		}
 
+		/// <summary>Calls the named method of b, public or not, with value when it takes an argument; null when b has none.</summary>
+		internal static object Invoke (MonoBehaviour b, string name, object value = null)
+		{
+			MethodInfo m = Method (b.GetType (), name);
+			return m == null ? null : m.Invoke (b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters ().Length == 1 ? new[] { value } : null, null);
+		}
+
 		static List<MonoBehaviour> Behaviours ()
 		{
 			List<MonoBehaviour> found = new List<MonoBehaviour> ();
@@ -40,7 +47,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours ())
 				if (b.enabled && b.gameObject.activeInHierarchy && !(once && (b.started || !b.awoken))) {
 					b.started |= once;
-					Method (b.GetType (), message)?.Invoke (b, BindingFlags.DoNotWrapExceptions, null, null, null);
+					Invoke (b, message);
 				}
 		}
 
@@ -54,7 +61,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours ())
 				if (!b.awoken) {
 					b.awoken = true;
-					Method (b.GetType (), "Awake")?.Invoke (b, BindingFlags.DoNotWrapExceptions, null, null, null);
+					Invoke (b, "Awake");
 				}
 			Call ("Start", true);
 			RaycastHit hit;

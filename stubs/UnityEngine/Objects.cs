@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -61,11 +60,9 @@ namespace UnityEngine
 		/// <summary>Calls the named method, public or not, on each MonoBehaviour of this object.</summary>
 		public void SendMessage (string methodName, object value = null)
 		{
-			foreach (Component c in components.ToArray ()) {
-				MethodInfo m = c is MonoBehaviour ? Host.Method (c.GetType (), methodName) : null;
-				if (m != null)
-					m.Invoke (c, BindingFlags.DoNotWrapExceptions, null, m.GetParameters ().Length == 1 ? new[] { value } : null, null);
-			}
+			foreach (Component c in components.ToArray ())
+				if (c is MonoBehaviour)
+					Host.Invoke ((MonoBehaviour)c, methodName, value);
 		}
 
 		public void SendMessageUpwards (string methodName, object value = null)
@@ -133,9 +130,8 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine (string methodName, object value = null)
 		{
-			MethodInfo m = Host.Method (GetType (), methodName);
 			Coroutine c = new Coroutine ();
-			c.routine = (IEnumerator)m.Invoke (this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters ().Length == 1 ? new[] { value } : null, null);
+			c.routine = (IEnumerator)Host.Invoke (this, methodName, value);
 			c.owner = this;
 			Host.coroutines.Add (c);
 			c.Step ();
