@@ -5,11 +5,10 @@ public class VehicleTests
 {
 	static WheelCollider Wheel (CarController car, int i) { return car.wheels [i].GetComponent<WheelCollider> (); }
 
-	static void Hold (GameObject pad, bool down = false)
+	static void Hold (GameObject pad)
 	{
 		Input.mousePosition = Scene.OnScreen (pad);
 		Input.mouseHeld = true;
-		Input.mouseDown = down;
 		Host.Frame ();
 	}
 
