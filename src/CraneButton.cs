@@ -29,6 +29,7 @@ public class CraneButton : MonoBehaviour {
 		// pick or drop uses index 0.
 		i = -1;
 		j = -1;
+		TargetpodCrane.i = 0;
 		smoothFollowScript = (SmoothFollow)transform.gameObject.GetComponent ("SmoothFollow");
 	
 	}

@@ -183,9 +183,7 @@ public class Rotation : MonoBehaviour
 	void OnDrag(Vector2 touch)
 	{
 		
-		// Measures the angle to p1, the previous point; the new touch only becomes p1 at the end
-		// of this call, so every drag lags one sample behind.
-		angle2=GetAngleOfLineBetweenTwoPoints(new Vector2(stx+steeringRect.width/2, Screen.height -  sty-(steeringRect.height/2)), p1);
+		angle2=GetAngleOfLineBetweenTwoPoints(new Vector2(stx+steeringRect.width/2, Screen.height -  sty-(steeringRect.height/2)), touch);
 		if(total>270)
 			total=270;
 		if(total<-270)

@@ -3,8 +3,8 @@ using UnityEngine;
 public class TargetpodCrane : MonoBehaviour
 {
 /// <summary>
-/// Static parking index shared by all instances; Start resets it because statics outlive a scene
-/// load, and each BacttoCrane call moves on one slot.
+/// Static parking index shared by all instances; CraneButton.Start resets it at each load, and each
+/// BacttoCrane call moves on one slot.
 /// </summary>
 public static int i=0;
 	public GameObject arrowTarget;
@@ -15,7 +15,7 @@ public static int i=0;
 	// Use this for initialization
 	void Start()
 	{
-		i=0;
+		
 	}
 	
 	// Update is called once per frame

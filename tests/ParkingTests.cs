@@ -197,7 +197,7 @@ public class ParkingTests
 		c.Wallhide = new GameObject[4];
 		c.WallShow = new GameObject[4];
 		c.craneparking = new GameObject[4];
-		TargetpodCrane arrow = Scene.Obj ("arrow").AddComponent<TargetpodCrane> ();
+		TargetpodCrane arrow = Scene.Hidden ("arrow").AddComponent<TargetpodCrane> ();
 		arrow.arrowmain = arrow.arrowTarget = Scene.Obj ("mainbay");
 		arrow.CraneParking = new GameObject[4];
 		for (int i = 0; i < 4; i++) {

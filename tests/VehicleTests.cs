@@ -101,7 +101,7 @@ public class VehicleTests
 			Input.touches.Add (new Touch (new Vector2 (centre.x + 40 * (float)System.Math.Cos (r), centre.y + 40 * (float)System.Math.Sin (r)), degrees == 90 ? TouchPhase.Began : TouchPhase.Moved));
 			Host.Frame ();
 		}
-		Assert.Equal (20 / car.divider, car.steer, 3);
+		Assert.Equal (30 / car.divider, car.steer, 3);
 		TimeController.Gamestart = false;
 		Host.Frame ();
 		Assert.Empty (GUI.drawn);
