@@ -543,13 +543,15 @@ public bool soundStopFlag = true;
 						GetCollider (1).steerAngle =  steer ;
 
 
-				// While braking, all four wheels get brake torque and the rear motor torque is
+				// While braking, all four wheels get brake torque and their motor torque is
 				// cut.
 				if (brake > 0) {
 						GetCollider (0).brakeTorque = brake;
 						GetCollider (1).brakeTorque = brake;
 						GetCollider (2).brakeTorque = brake;
 						GetCollider (3).brakeTorque = brake;
+						GetCollider (0).motorTorque = 0;
+						GetCollider (1).motorTorque = 0;
 						GetCollider (2).motorTorque = 0;
 						GetCollider (3).motorTorque = 0;
 						
@@ -633,7 +635,7 @@ public bool soundStopFlag = true;
 
 	/// <summary>
 	/// Whether val is true or false, this clamps every wheel with brake torque of 0.9 × mass and
-	/// zero rear drive. On unpause, the next Update clears the brake torque because brake is 0.
+	/// zero drive. On unpause, the next Update clears the brake torque because brake is 0.
 	/// </summary>
 	public void Pause(bool val)
 	{
@@ -648,6 +650,8 @@ public bool soundStopFlag = true;
 		GetCollider (1).brakeTorque = rigidbody.mass *  0.9f ;
 		GetCollider (2).brakeTorque = rigidbody.mass *  0.9f ;
 		GetCollider (3).brakeTorque = rigidbody.mass * 0.9f ;
+		GetCollider (0).motorTorque = 0;
+		GetCollider (1).motorTorque = 0;
 		GetCollider (2).motorTorque = 0;
 		GetCollider (3).motorTorque = 0;
 		

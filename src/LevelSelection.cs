@@ -85,13 +85,14 @@ public class LevelSelection : MonoBehaviour
 				if (hit.collider.gameObject == left) {
 								secpart1.SetActive (false);
 					lev.SetActive(true);
+					StopCoroutine ("del");
 						}
 				if (hit.collider.gameObject == rite) {
 								secpart1.SetActive (true);
 					secpart1.animation.Play ();
 					lev.SetActive(false);
 								// lev is shown at once by left. After rite, it is hidden again
-								// after one second.
+								// after one second, unless left comes first.
 								StartCoroutine ("del");
 						}
 				}

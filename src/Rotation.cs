@@ -112,9 +112,9 @@ public class Rotation : MonoBehaviour
                      if (Input.GetTouch(i).phase == TouchPhase.Began && isInBounds(Input.GetTouch(i).position))
 			         {							
 				         OnDown(Input.GetTouch(i).position);
-                         // Stores the touch index and not the fingerId, so the index can point to
-                         // a different finger once earlier touches end.
-                         steeringTouchPoint = i;
+                         // Stores the fingerId and not the touch index, which shifts once earlier
+                         // touches end.
+                         steeringTouchPoint = Input.GetTouch(i).fingerId;
 			         }
 			         if(Input.GetTouch(i).phase == TouchPhase.Moved && isInBounds(Input.GetTouch(i).position))
 			         {
@@ -122,12 +122,12 @@ public class Rotation : MonoBehaviour
 			         }
 			         else if(Input.GetTouch(i).phase == TouchPhase.Ended)
 			         {
-                        if(i == steeringTouchPoint)
+                        if(Input.GetTouch(i).fingerId == steeringTouchPoint)
 				         OnUp();
 			         }
                     else if(Input.GetTouch(i).phase == TouchPhase.Canceled)
 			         {
-                        if(i == steeringTouchPoint)
+                        if(Input.GetTouch(i).fingerId == steeringTouchPoint)
 				         OnUp();
 			         }
                 }
@@ -137,10 +137,9 @@ public class Rotation : MonoBehaviour
 			{
 				if(total>0)
 				{
-					// Spring-back step is 14 reference pixels scaled by screen width; on an
-					// 800-wide screen that is 14 degrees per frame. Overshooting past zero clamps
+					// Spring-back step is 14 degrees per frame. Overshooting past zero clamps
 					// to 0 and stops the return.
-					total-=Utils.getX(14f);
+					total-=14f;
 					if(total<0)
 					{
 						total=0;
@@ -151,7 +150,7 @@ public class Rotation : MonoBehaviour
 				}
 				else if (total<0)
 				{
-					total+=Utils.getX(14f);
+					total+=14f;
 					if(total>0)
 					{
 						total=0;

@@ -66,8 +66,8 @@ public class mainmenu : MonoBehaviour {
 			{
 				AGameUtils.SendFeedbackMail();
 			}
-			// exitClassObject is created only on Android; on other platforms this call throws.
-			if(hit.collider.name=="exit"  )
+			// exitClassObject is created only on Android, so the native dialog is asked for there alone.
+			if(hit.collider.name=="exit" && Application.platform==RuntimePlatform.Android)
 			{
 				exitClassObject.Call("ShowExitDialog");
 			}

@@ -155,6 +155,7 @@ public class raycastTruck : MonoBehaviour {
 					perc= Mathf.RoundToInt(100 * x/levelvalue);
 					tmprogress.text = perc.ToString() +" %";
 					check2=true;
+					truckmud.transform.localScale = truckmud.transform.localScale- new Vector3(0.00000015f,0.0005f,0.00000015f);
 
 					if(check3==false)
 					{

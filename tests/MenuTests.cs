@@ -99,6 +99,8 @@ public class MenuTests
 		Scene.Click (s.buy);
 		Assert.Equal (1, PlayerPrefs.GetInt ("redtruckstatus"));
 		Assert.Equal ("1000$", s.cash.text);
+		Host.Frame ();
+		Assert.Equal (2, PlayerPrefs.GetInt ("choice"));
 
 		Scene.Click (right);
 		Host.Frame ();

@@ -30,11 +30,12 @@ public class VehicleTests
 
 		Scene.Click (car.GearPad);
 		Assert.Same (car.gearReverse, car.GearPad.GetComponent<SpriteRenderer> ().sprite);
+		car.isFourWheelDrive = true;
 		Hold (car.GasPad);
-		Assert.Equal (-60, Wheel (car, 2).motorTorque, 3);
+		Assert.Equal (-60, Wheel (car, 0).motorTorque, 3);
 		Scene.Click (car.BreakPad);
 		Assert.All (car.wheels, w => Assert.Equal (1000, w.GetComponent<WheelCollider> ().brakeTorque));
-		Assert.Equal (0, Wheel (car, 2).motorTorque);
+		Assert.Equal (0, Wheel (car, 0).motorTorque + Wheel (car, 2).motorTorque);
 
 		car.steer = 12;
 		Wheel (car, 0).rpm = 60;

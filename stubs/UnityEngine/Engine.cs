@@ -53,6 +53,7 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
+		public int fingerId;
 		public Touch (Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
 	}
 

@@ -133,10 +133,13 @@ namespace UnityEngine
 			Coroutine c = new Coroutine ();
 			c.routine = (IEnumerator)Host.Invoke (this, methodName, value);
 			c.owner = this;
+			c.name = methodName;
 			Host.coroutines.Add (c);
 			c.Step ();
 			return c;
 		}
+
+		public void StopCoroutine (string methodName) { Host.coroutines.RemoveAll (c => c.owner == this && c.name == methodName); }
 	}
 
 	public class WaitForSeconds
@@ -150,6 +153,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string name;
 		float wakeAt;
 		int steppedFrame = -1;
 
