@@ -35,7 +35,7 @@ public class VehicleTests
 		Assert.Equal (-60, Wheel (car, 0).motorTorque, 3);
 		Scene.Click (car.BreakPad);
 		Assert.All (car.wheels, w => Assert.Equal (1000, w.GetComponent<WheelCollider> ().brakeTorque));
-		Assert.Equal (0, Wheel (car, 0).motorTorque + Wheel (car, 2).motorTorque);
+		Assert.All (car.wheels, w => Assert.Equal (0, w.GetComponent<WheelCollider> ().motorTorque));
 
 		car.steer = 12;
 		Wheel (car, 0).rpm = 60;
