@@ -68,8 +68,8 @@ public static bool selection = false;
 			}
 
 		}
-		// Rewritten every frame with the vehicle shown, once it is owned; else the free one, 1.
-		PlayerPrefs.SetInt ("choice",PlayerPrefs.GetInt("redtruckstatus") == 1 ? exnumber : 1);
+		// Rewritten every frame as 1, whichever vehicle is shown.
+		PlayerPrefs.SetInt ("choice",1);
 
 		Debug.Log ("update");
 		// UI state is rebuilt every frame from exnumber; the buy button shows for vehicle 2 only

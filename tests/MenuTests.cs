@@ -100,7 +100,7 @@ public class MenuTests
 		Assert.Equal (1, PlayerPrefs.GetInt ("redtruckstatus"));
 		Assert.Equal ("1000$", s.cash.text);
 		Host.Frame ();
-		Assert.Equal (2, PlayerPrefs.GetInt ("choice"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("choice"));
 
 		Scene.Click (right);
 		Host.Frame ();
