@@ -218,7 +218,7 @@ public bool soundStopFlag = true;
 		// float infinity rather than an exception.
 		divider = 270f / PlayerPrefs.GetInt ("steer", 15);
 		// A missing key reads 0, which leaves only the rear wheels driven.
-		isFourWheelDrive = PlayerPrefs.GetInt ("fourwheeldrive") == 1 ? true : false;
+		isFourWheelDrive = PlayerPrefs.GetInt ("fourwheeldrive") == 1;
 
 		handleTexture = (Texture2D)Resources.Load("handle", typeof(Texture2D));
 
@@ -535,7 +535,7 @@ public bool soundStopFlag = true;
 						brake = rigidbody.mass * 0.5f;
 				}
 
-				power = power * enginePower * 1.0f;
+				power = power * enginePower;
 				
 
 				

@@ -67,7 +67,7 @@ using System.Collections;
 			// WaitForSeconds runs on scaled time, so the freeze has to come after both waits.
 			// Setting timeScale to 0 earlier would stall the coroutine.
 			yield return new WaitForSeconds (30f);
-			(tmCash).gameObject.animation.Play();
+			tmCash.gameObject.animation.Play();
 			yield return new WaitForSeconds (2f);
 			Time.timeScale=0;
 			zoomCAmera.SetActive(false);

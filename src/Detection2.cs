@@ -141,7 +141,7 @@ public class Detection2 : MonoBehaviour
 			transform.rigidbody.isKinematic = true;
 				audio.clip = completeSound;
 				audio.PlayOneShot (completeSound);
-				((GameDialogs)cam.GetComponent<GameDialogs> ()).Dia_Success ();
+				cam.GetComponent<GameDialogs> ().Dia_Success ();
 			gamecontrol.SetActive(false);
 				Time.timeScale = 0;
 				// Pays 100 cash at most once per scene load. For example, 250 stored becomes 350

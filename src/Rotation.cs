@@ -51,7 +51,7 @@ public class Rotation : MonoBehaviour
 		steeringRect2 = new Rect(0,sty-30f, Utils.getX(texture_steering.width-80),Utils.getY(texture_steering.height-40));
 		// Platform values 0 and 7 are OSXEditor and WindowsEditor in RuntimePlatform; everything
 		// else goes down the touch path.
-		Platform=(int)(Application.platform);
+		Platform=(int)Application.platform;
 		
 	}	
 
@@ -249,9 +249,9 @@ public class Rotation : MonoBehaviour
 					total=270f;
 				if(total<-270f)
 					total=-270f;
-			GUI.color= (new Color32(255, 255, 255,150));
+			GUI.color= new Color32(255, 255, 255,150);
 			GUI.depth=2;
-			GUI.color= (new Color32(255, 255, 255,255));
+			GUI.color= new Color32(255, 255, 255,255);
 			// Rotates the GUI matrix by the wheel angle around the centre of the draw rect, so the
 			// texture drawn next appears turned.
 			GUIUtility.RotateAroundPivot(total, new Vector2(stx+steeringRect.width/2, sty+steeringRect.height/2));
