@@ -49,8 +49,8 @@ public class Rotation : MonoBehaviour
 		// Touch hit area, anchored to the left screen edge and 30 pixels above the wheel;
 		// isInBounds tests against this rect and not the draw rect.
 		steeringRect2 = new Rect(0,sty-30f, Utils.getX(texture_steering.width-80),Utils.getY(texture_steering.height-40));
-		// Platform values 0 and 7 are OSXEditor and WindowsEditor in RuntimePlatform; everything
-		// else goes down the touch path.
+		// OSXEditor and WindowsEditor read the keyboard and mouse; everything else goes down the
+		// touch path.
 		Platform=(int)Application.platform;
 		
 	}	
@@ -59,7 +59,7 @@ public class Rotation : MonoBehaviour
 	{
 		if(!isPaused)
 		{
-			if(Platform==0||Platform==7 /*eiditor*/)
+			if(Platform==(int)RuntimePlatform.OSXEditor||Platform==(int)RuntimePlatform.WindowsEditor)
 			{
 				if (Input.GetAxis ("Horizontal")>0)
 				{
