@@ -32,7 +32,6 @@ public class raycastTruck : MonoBehaviour {
 	public static int perc;
 	public TextMesh tmprogress;
 	
-	int x;
 	void Start () {
 		counter  = 0;
 		perc = 0;
@@ -55,12 +54,12 @@ public class raycastTruck : MonoBehaviour {
 
 	void Update () {
 		Vector3 fwd = transform.TransformDirection (Vector3.down);
-		Debug.DrawRay (transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), fwd, Color.red);
+		Debug.DrawRay (transform.position + frontoffSets, fwd, Color.red);
 
 		
 
 		// Rays reach at most 6 units below the offset point; anything farther is ignored.
-		if(Physics.Raycast(transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), fwd, out hit, 6f))
+		if(Physics.Raycast(transform.position + frontoffSets, fwd, out hit, 6f))
 		{
 			Debug.Log(hit.collider.name);
 
@@ -92,10 +91,9 @@ public class raycastTruck : MonoBehaviour {
 	            	hit.collider.gameObject.GetComponent<BoxCollider>().enabled=false;
 					counter++;
 					
-					x= counter;
 					// Multiplies before the integer division, so 3 of 8 patches gives 300/8 = 37,
 					// not 0; levelvalue of zero would throw.
-					perc= Mathf.RoundToInt (100 * x/levelvalue);
+					perc= Mathf.RoundToInt (100 * counter/levelvalue);
 				tmprogress.text = perc.ToString() +" %";
 					particalsL.SetActive(true);
 					
@@ -122,9 +120,9 @@ public class raycastTruck : MonoBehaviour {
 		}
 
 		Vector3 fwdL = transform.TransformDirection (Vector3.down);// dust clean for front lefthand side tyre
-		Debug.DrawRay (transform.position +new Vector3(frontoffSets2.x,frontoffSets2.y,frontoffSets2.z), fwdL , Color.red);
+		Debug.DrawRay (transform.position +frontoffSets2, fwdL , Color.red);
 
-		if(Physics.Raycast(transform.position + new Vector3(frontoffSets2.x,frontoffSets2.y,frontoffSets2.z), fwdL, out hit, 6f))
+		if(Physics.Raycast(transform.position + frontoffSets2, fwdL, out hit, 6f))
 		{
 
 			if(hit.collider.name == "polySurface17")
@@ -151,8 +149,7 @@ public class raycastTruck : MonoBehaviour {
 					counter++;
 					particalsL.SetActive(true);
 					particalsR.SetActive(true);
-					x= counter;
-					perc= Mathf.RoundToInt(100 * x/levelvalue);
+					perc= Mathf.RoundToInt(100 * counter/levelvalue);
 					tmprogress.text = perc.ToString() +" %";
 					check2=true;
 					truckmud.transform.localScale = truckmud.transform.localScale- new Vector3(0.00000015f,0.0005f,0.00000015f);

@@ -51,11 +51,11 @@ public class raycastTruck1 : MonoBehaviour {
 	void Update () {
 
 		Vector3 fwd = transform.TransformDirection (Vector3.down);    //dust clean for back lefthand side tyre
-		Debug.DrawRay (transform.position+ new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), fwd, Color.red);
+		Debug.DrawRay (transform.position+ frontoffSets, fwd, Color.red);
 		
 		
 		
-		if(Physics.Raycast(transform.position +new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), fwd, out hit, 6f))
+		if(Physics.Raycast(transform.position +frontoffSets, fwd, out hit, 6f))
 		{
 
 			if(hit.collider.name == "pCube2")
@@ -73,9 +73,9 @@ public class raycastTruck1 : MonoBehaviour {
 		}
 		
 		Vector3 fwdL = transform.TransformDirection (Vector3.down);// dust clean for front lefthand side tyre
-		Debug.DrawRay (transform.position +new Vector3(frontoffSets2.x,frontoffSets2.y,frontoffSets2.z), fwdL , Color.red);
+		Debug.DrawRay (transform.position +frontoffSets2, fwdL , Color.red);
 		
-		if(Physics.Raycast(transform.position +new Vector3(frontoffSets2.x,frontoffSets2.y,frontoffSets2.z), fwdL, out hit, 6f))
+		if(Physics.Raycast(transform.position +frontoffSets2, fwdL, out hit, 6f))
 		{
 			if(hit.collider.name == "pCube2")
 			{
@@ -92,9 +92,9 @@ public class raycastTruck1 : MonoBehaviour {
 
 
 		Vector3 fwdR = transform.TransformDirection (Vector3.down);
-		Debug.DrawRay (transform.position +new Vector3(frontoffSets3.x,frontoffSets3.y,frontoffSets3.z), fwdR , Color.red);
+		Debug.DrawRay (transform.position +frontoffSets3, fwdR , Color.red);
 		
-		if(Physics.Raycast(transform.position +new Vector3(frontoffSets3.x,frontoffSets3.y,frontoffSets3.z), fwdR, out hit, 6f))
+		if(Physics.Raycast(transform.position +frontoffSets3, fwdR, out hit, 6f))
 		{
 			if(hit.collider.name == "pCube2")
 			{
