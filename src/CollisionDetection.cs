@@ -11,7 +11,7 @@ using System.Collections;
 		/// This is static so repeat hits from any instance are ignored. Start resets it for each
 		/// load.
 		/// </summary>
-		static bool val=false;
+		static bool paid=false;
 		public GameObject controls;
     	public GameObject  CameraAnim;
 		public GameObject  cash;
@@ -28,7 +28,7 @@ using System.Collections;
 		public TextMesh tmCash;
 		// Use this for initialization
 		void Start () {
-		    val = false;
+		    paid = false;
 		}
 		
 		// Update is called once per frame
@@ -40,13 +40,13 @@ using System.Collections;
 			if (hit.collider.tag == "destination") {
 				hit.collider.gameObject.SetActive(false);
 				Debug.Log(hit.collider.name);
-				if(!val)
+				if(!paid)
 				{
 					// A missing "Cash" key reads 0, so the first award stores 100.
 					PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + 100);
 					tmCash.text= PlayerPrefs.GetInt("Cash").ToString();
 					zoomCAmera.SetActive(true);
-					val=true;
+					paid=true;
 					reporter.gameObject.GetComponent<SkinnedMeshRenderer>().enabled=false;
 					reporterCAm.SetActive(false);
 					cash.SetActive(false);

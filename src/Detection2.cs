@@ -39,15 +39,15 @@ public class Detection2 : MonoBehaviour
 
 		void Start ()
 		{
-				// val is static, so it would keep its value across scene loads; resetting it here
+				// paid is static, so it would keep its value across scene loads; resetting it here
 				// lets each scene load pay out once.
-				val = false;
+				paid = false;
 				parked11 = false;
 				charbost = false;
 				GameObject.FindWithTag ("pause").SetActive (true);
 				levels = Application.loadedLevel;
 				cam = GameObject.FindWithTag ("MainCamera").camera;
-				b = false;
+				failed = false;
 				smoothFollowScript = (SmoothFollow)transform.gameObject.GetComponent ("SmoothFollow");
 				
 		}
@@ -57,7 +57,7 @@ public class Detection2 : MonoBehaviour
 		void Update ()
 		{
 				// This runs every frame while the flag is set, so enim can start many times;
-				// Dia_Success and val keep the dialog and the payout to one each.
+				// Dia_Success and paid keep the dialog and the payout to one each.
 				if (TimeController.levelCompl) {
 						StartCoroutine ("enim");
 				}
@@ -67,7 +67,7 @@ public class Detection2 : MonoBehaviour
 				}
 		}
 
-		static bool val=false;
+		static bool paid=false;
 		/// <summary>
 		/// Each bay has its own flag (p, p2, p3, p4), so a second entry into the same trigger is
 		/// ignored. Only x and z are snapped to the reference, and the current y is kept so the
@@ -146,14 +146,14 @@ public class Detection2 : MonoBehaviour
 				Time.timeScale = 0;
 				// Pays 100 cash at most once per scene load. For example, 250 stored becomes 350
 				// shown.
-				if (!val) {
+				if (!paid) {
 					PlayerPrefs.SetInt ("Cash", PlayerPrefs.GetInt ("Cash") + 100);
 					tmCash.text = PlayerPrefs.GetInt ("Cash").ToString ();
-					val = true;
+					paid = true;
 				}
 	}
 
-		bool b;
+		bool failed;
 
 		void OnCollisionEnter (Collision col)
 		{
@@ -175,8 +175,8 @@ public class Detection2 : MonoBehaviour
 				rigidbody.isKinematic = true;
 				audio.clip = failSound;
 				audio.PlayOneShot(failSound);
-				if(!b) {
-					b = true;
+				if(!failed) {
+					failed = true;
 				}
 			}
 			isCollided = true;

@@ -38,7 +38,7 @@ public class GameDialogs : MonoBehaviour
 		/// Once set, the first dialog blocks success, failure, time-up and pause dialogs. Only
 		/// Btn_Resume clears it.
 		/// </summary>
-		private bool myCondition;
+		private bool dialogShown;
 
         static public bool  ads = false;
 
@@ -56,7 +56,7 @@ public class GameDialogs : MonoBehaviour
 				// Earlier dialogs leave timeScale at 0, so it is restored on every scene load.
 				Time.timeScale = 1;
 				btn_Paused = GameObject.Find ("excavatorcontrollers/pause");
-				myCondition = false;
+				dialogShown = false;
 				tmcash.text = PlayerPrefs.GetInt ("Cash").ToString ();
 		}
 
@@ -72,8 +72,8 @@ public class GameDialogs : MonoBehaviour
 
 		public void Dia_Success ()
 		{
-				if (!myCondition) {
-						myCondition = true;
+				if (!dialogShown) {
+						dialogShown = true;
 						TimeController.isGamePaused = true;
 						Time.timeScale = 0;
 						success.SetActive (true);
@@ -90,8 +90,8 @@ public class GameDialogs : MonoBehaviour
 
 		public void Dia_Failed ()
 		{
-				if (!myCondition) {
-						myCondition = true;
+				if (!dialogShown) {
+						dialogShown = true;
 						TimeController.isGamePaused = true;
 						failed.SetActive (true);
 						allBG.SetActive (true);
@@ -103,11 +103,11 @@ public class GameDialogs : MonoBehaviour
 
 		public void Dia_Paused (bool a)
 		{
-			// The banner follows a, even when myCondition blocks the dialog change.
+			// The banner follows a, even when dialogShown blocks the dialog change.
 			if(a){MoPubAds.showBanner ();}else{MoPubAds.hideBanner();}
-				if (!myCondition) {
+				if (!dialogShown) {
 						if (a) {
-								myCondition = true;
+								dialogShown = true;
 						}
 						paused.SetActive (a);
 						allBG.SetActive (a);
@@ -127,8 +127,8 @@ public class GameDialogs : MonoBehaviour
 
 		public void Dia_TimesUp ()
 		{
-				if (!myCondition) {
-						myCondition = true;
+				if (!dialogShown) {
+						dialogShown = true;
 						TimeController.isGamePaused = true;
 						timesup.SetActive (true);
 						allBG.SetActive (true);
@@ -171,7 +171,7 @@ public class GameDialogs : MonoBehaviour
 				Time.timeScale = 1;
 				// This must be cleared before Dia_Paused(false); otherwise the guard would keep
 				// the pause dialog and the pads as they are.
-				myCondition = false;
+				dialogShown = false;
 				Dia_Paused (false);
 				TimeController.isGamePaused = false;
 		}

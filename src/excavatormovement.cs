@@ -28,12 +28,12 @@ public class excavatormovement : MonoBehaviour {
 	/// Required picks per scene, indexed by Application.loadedLevel; scenes 0 to 2 need 0, so
 	/// Counter never equals it after the first increment.
 	/// </summary>
-	private	int[] pictimeCal = {0,0,0,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1};
+	private	int[] picksPerLevel = {0,0,0,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1};
 	
 	void Start () {
 		if(sandpar)
 			sandpar.SetActive(false);
-		howManyTimesPick=pictimeCal[Application.loadedLevel];
+		howManyTimesPick=picksPerLevel[Application.loadedLevel];
 		fillAgainTextMeshPos=fillAgainTextMesh.transform.localPosition;
 		yamount=0f;
 		isjoystickup=true;

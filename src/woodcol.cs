@@ -4,10 +4,10 @@ using System.Collections;
 public class woodcol : MonoBehaviour {
 
 	Camera cam;
-	bool b;
+	bool failed;
 	void Start () {
 		cam= GameObject.FindWithTag("MainCamera").camera;
-		b= false;
+		failed= false;
 	}
 	
 	// Update is called once per frame
@@ -38,9 +38,9 @@ public class woodcol : MonoBehaviour {
 		Time.timeScale = 0;
 		Debug.Log("level failed");
 		cam.GetComponent<GameDialogs>().Dia_Failed();
-		if(b== false)
+		if(failed== false)
 		{
-			b= true;
+			failed= true;
 
 		}
 
