@@ -77,7 +77,6 @@ public static bool selection = false;
 		if(exnumber==1)
 		{
 			buy.SetActive(false);
-			buy.SetActive(false);
 			yellow.SetActive(true);
 			yelowbusbar.SetActive(true);
 			whitebusbar.SetActive(false);
